@@ -1,0 +1,51 @@
+/// <summary>
+/// Moves right at velocita units per second until presa, then moves vertically at 13 units per
+/// second in the sign of direzionePresa.
+/// </summary>
+[System.Serializable]
+public class Freccia : UnityEngine.MonoBehaviour
+{
+    public ControllerLivello controllerLivello;
+    public float velocita;
+    public bool presa;
+    public int direzionePresa;
+    public UnityEngine.Sprite[] sprite;
+
+    /// <summary>
+    /// tipoFrecce must index sprite. Start runs once per object, so a pooled arrow keeps the skin
+    /// from its first activation.
+    /// </summary>
+    public virtual void Start()
+    {
+        (((UnityEngine.SpriteRenderer)(UnityEngine.Component)this.gameObject.GetComponent(typeof(UnityEngine.SpriteRenderer)))).sprite = sprite[controllerLivello.tipoFrecce];
+    }
+
+    public virtual void Update()
+    {
+        if (!this.presa)
+        {
+            float nuovaX = ((UnityEngine.Vector3)this.transform.position).x + (velocita * UnityEngine.Time.deltaTime);
+            UnityEngine.Vector3 posizione = ((UnityEngine.Vector3)this.transform.position);
+            posizione.x = nuovaX;
+            this.transform.position = posizione;
+        }
+        else
+        {
+            float nuovaY = ((UnityEngine.Vector3)this.transform.position).y + ((UnityEngine.Time.deltaTime * direzionePresa) * 13);
+            UnityEngine.Vector3 posizione = ((UnityEngine.Vector3)this.transform.position);
+            posizione.y = nuovaY;
+            this.transform.position = posizione;
+        }
+        // Passing x = 10 unanswered costs a life. An arrow sent off vertically is deactivated at
+        // |y| > 6 with no penalty.
+        if (((UnityEngine.Vector3)this.transform.position).x > 10)
+        {
+            this.gameObject.SetActive(false);
+            controllerLivello.Sbagliato();
+        }
+        if (UnityEngine.Mathf.Abs(((UnityEngine.Vector3)this.transform.position).y) > 6)
+        {
+            this.gameObject.SetActive(false);
+        }
+    }
+}

@@ -1,0 +1,47 @@
+[System.Serializable]
+public class GestoreLeaderboard : UnityEngine.MonoBehaviour
+{
+    public UnityEngine.UI.Button[] pulsanti;
+    public UnityEngine.GameObject mostraScore;
+
+    /// <summary>
+    /// Removes every Badge, forwards the mode, then disables the button for the chosen mode.
+    /// </summary>
+    public virtual void CambiaModalita(System.String mode)
+    {
+        int i = 0;
+        // Destroy is deferred until the end of the frame, so the lookup returns the same badges on
+        // each pass.
+        for (; i < UnityEngine.GameObject.FindGameObjectsWithTag("Badge").Length; i++)
+        {
+            UnityEngine.Object.Destroy(((UnityEngine.Object)UnityEngine.GameObject.FindGameObjectsWithTag("Badge")[i]));
+        }
+        mostraScore.SendMessage("CambiaModalita", mode);
+        // Any other mode leaves the buttons unchanged, but badges are still cleared and the mode
+        // is still forwarded.
+        switch (mode)
+        {
+            case "All":
+                (((UnityEngine.UI.Selectable)pulsanti[0])).interactable = false;
+                (((UnityEngine.UI.Selectable)pulsanti[1])).interactable = true;
+                (((UnityEngine.UI.Selectable)pulsanti[2])).interactable = true;
+                break;
+            case "Month":
+                (((UnityEngine.UI.Selectable)pulsanti[0])).interactable = true;
+                (((UnityEngine.UI.Selectable)pulsanti[1])).interactable = false;
+                (((UnityEngine.UI.Selectable)pulsanti[2])).interactable = true;
+                break;
+            case "Week":
+                (((UnityEngine.UI.Selectable)pulsanti[0])).interactable = true;
+                (((UnityEngine.UI.Selectable)pulsanti[1])).interactable = true;
+                (((UnityEngine.UI.Selectable)pulsanti[2])).interactable = false;
+                break;
+            // "Test" disables the same third button as "Week".
+            case "Test":
+                (((UnityEngine.UI.Selectable)pulsanti[0])).interactable = true;
+                (((UnityEngine.UI.Selectable)pulsanti[1])).interactable = true;
+                (((UnityEngine.UI.Selectable)pulsanti[2])).interactable = false;
+                break;
+        }
+    }
+}
