@@ -12,7 +12,8 @@ namespace UnityEngine
         public string name;
         internal bool destroyed;
 
-        public static implicit operator bool(Object o) { return o != null && !o.destroyed; }
+        // A component goes with its object.
+        public static implicit operator bool(Object o) { return o != null && !o.destroyed && !(o is Component c && c.gameObject.destroyed); }
 
         // Takes effect at the end of the frame.
         public static void Destroy(Object o) { Engine.toDestroy.Add(o); }

@@ -1,0 +1,33 @@
+using UnityEngine;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+// Drives the example's scenes with its commands, as a user does.
+static class Gioco
+{
+    public static Controller Avvia(string file = null)
+    {
+        Program.Avvia(file);
+        return IlController;
+    }
+
+    public static Controller IlController { get { return GameObject.FindGameObjectWithTag("Controller").GetComponent<Controller>(); } }
+
+    public static void Fai(params string[] righe)
+    {
+        foreach (string riga in righe)
+            Program.Esegui(riga);
+    }
+
+    public static T Di<T>(string nome) { return Program.Trova(nome).GetComponent<T>(); }
+
+    // A first launch, through the name screen to MenuHome, then to the scene.
+    public static Controller Vai(string pulsante = null)
+    {
+        Avvia();
+        Fai("click Nome Mario", "wait 0.1", "click Ok", "wait 1.1");
+        if (pulsante != null)
+            Fai("click " + pulsante, "wait 1.1");
+        return IlController;
+    }
+}
