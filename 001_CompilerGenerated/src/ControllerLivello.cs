@@ -38,6 +38,8 @@ public class ControllerLivello : UnityEngine.MonoBehaviour
 
     private UnityEngine.Touch tocco;
 
+    private UnityEngine.Vector2 inizioSwipe;
+
     public virtual void Start()
     {
         UnityEngine.Application.targetFrameRate = 60;
@@ -55,6 +57,69 @@ public class ControllerLivello : UnityEngine.MonoBehaviour
         if ((UnityEngine.Application.platform == UnityEngine.RuntimePlatform.Android))
         {
             this.android = true;
+        }
+    }
+
+    /// <summary>
+    /// Shows the score, spawns an arrow each time the countdown runs out, and reads a swipe: the
+    /// press takes the arrow furthest along, the release sends it up or down.
+    /// </summary>
+    public virtual void Update()
+    {
+        this.scrittaPunti.text = ("" + this.punti);
+        if (!this.perso)
+        {
+            this.timerFrecceTimer -= UnityEngine.Time.deltaTime;
+            if (this.timerFrecceTimer <= 0)
+            {
+                this.Spawna();
+            }
+        }
+        if (this.noInput)
+        {
+            return;
+        }
+        bool inizio = UnityEngine.Input.GetMouseButtonDown(0);
+        bool fine = UnityEngine.Input.GetMouseButtonUp(0);
+        UnityEngine.Vector2 posizione = UnityEngine.Input.mousePosition;
+        if (this.android)
+        {
+            if (UnityEngine.Input.touchCount == 0)
+            {
+                return;
+            }
+            this.tocco = UnityEngine.Input.GetTouch(0);
+            inizio = this.tocco.phase == UnityEngine.TouchPhase.Began;
+            fine = this.tocco.phase == UnityEngine.TouchPhase.Ended;
+            posizione = this.tocco.position;
+        }
+        if (inizio)
+        {
+            this.inizioSwipe = posizione;
+            this.frecciaPresa = null;
+            foreach (UnityEngine.GameObject[] pool in new UnityEngine.GameObject[][] { this.poolSuBianchi, this.poolSuNeri, this.poolSuBianchi_FAKE, this.poolSuNeri_FAKE })
+            {
+                foreach (UnityEngine.GameObject freccia in pool)
+                {
+                    if (freccia.activeSelf && !((Freccia)freccia.GetComponent(typeof(Freccia))).presa && (!this.frecciaPresa || (freccia.transform.position.x > this.frecciaPresa.transform.position.x)))
+                    {
+                        this.frecciaPresa = freccia;
+                    }
+                }
+            }
+        }
+        if (fine && this.frecciaPresa)
+        {
+            // A vertical travel within sogliaSwipe is no swipe.
+            if ((posizione.y - this.inizioSwipe.y) > this.sogliaSwipe)
+            {
+                this.SwipeSU(this.frecciaPresa);
+            }
+            else if ((this.inizioSwipe.y - posizione.y) > this.sogliaSwipe)
+            {
+                this.SwipeGIU(this.frecciaPresa);
+            }
+            this.frecciaPresa = null;
         }
     }
 

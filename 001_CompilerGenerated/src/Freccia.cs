@@ -20,6 +20,23 @@ public class Freccia : UnityEngine.MonoBehaviour
         (((UnityEngine.SpriteRenderer)(UnityEngine.Component)this.gameObject.GetComponent(typeof(UnityEngine.SpriteRenderer)))).sprite = sprite[controllerLivello.tipoFrecce];
     }
 
+    /// <summary>
+    /// A pooled arrow comes back unswiped.
+    /// </summary>
+    public virtual void OnEnable()
+    {
+        this.presa = false;
+    }
+
+    /// <summary>
+    /// Swiped: the arrow leaves up (1) or down (-1).
+    /// </summary>
+    public virtual void Cadi(int direzione)
+    {
+        this.presa = true;
+        this.direzionePresa = direzione;
+    }
+
     public virtual void Update()
     {
         if (!this.presa)
