@@ -90,7 +90,7 @@ public static class Program
             locale.bottoni = online.pulsanti = new[] { "All", "Month", "Week" }.Select(m => Tasto(m, () => online.CambiaModalita(m))).ToArray();
             Tasto("ApriLocale", locale.ApriLocal);
             Tasto("ChiudiLocale", locale.ChiudiLocal);
-            online.mostraScore = Obj("Punteggi");
+            online.mostraScore = Add<MostraScore>("Punteggi").gameObject;
             Add<Pulsante>("Indietro").scenaPrecedente = "MenuHome";
         });
         Engine.Scene("Gioco", () =>
@@ -123,11 +123,11 @@ public static class Program
             livello.menuPerso = Obj("MenuPerso", null, false);
             Bottone("Riprova", p => p.CambiaLivello("Gioco"), livello.menuPerso);
             Bottone("Menu", p => p.CambiaLivello("MenuHome"), livello.menuPerso);
-            Bottone("Invia", p => { }, livello.menuPerso).pulsanteSubmit = true;
+            Bottone("Invia", p => { livello.submitScore.SendMessage("Submit"); p.Scomparsa(); }, livello.menuPerso).pulsanteSubmit = true;
             livello.menuPausa = Obj("MenuPausa", null, false);
             Tasto("Riprendi", livello.Pausa, livello.menuPausa);
             livello.sfondo = Add<Image>("Sfondo");
-            livello.submitScore = Obj("SubmitScore");
+            livello.submitScore = Add<SubmitScore>("SubmitScore").gameObject;
             Tasto("Pausa", livello.Pausa).gameObject.AddComponent<Pulsante>().scenaPrecedente = "MenuHome";
         });
         Engine.Start("Avvio");

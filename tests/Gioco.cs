@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -29,5 +30,37 @@ static class Gioco
         if (pulsante != null)
             Fai("click " + pulsante, "wait 1.1");
         return IlController;
+    }
+
+    // Spawns on timer only when the test runs it out.
+    public static ControllerLivello Livello()
+    {
+        ControllerLivello livello = Di<ControllerLivello>("Livello");
+        livello.timerFrecce = 100;
+        return livello;
+    }
+
+    public static GameObject[] Frecce(ControllerLivello livello)
+    {
+        return livello.poolSuBianchi.Concat(livello.poolSuNeri).Concat(livello.poolSuBianchi_FAKE).Concat(livello.poolSuNeri_FAKE).ToArray();
+    }
+
+    public static GameObject Spawna(ControllerLivello livello)
+    {
+        livello.timerFrecceTimer = 0;
+        Fai("wait 0.017");
+        return Frecce(livello).First(f => f.activeSelf && !f.GetComponent<Freccia>().presa);
+    }
+
+    public static string Swipe(GameObject freccia, bool giusto)
+    {
+        return freccia.CompareTag("Su") == giusto ? "swipe up" : "swipe down";
+    }
+
+    public static void Perdi(ControllerLivello livello, int punti)
+    {
+        livello.punti = punti;
+        livello.vite = 0;
+        Fai(Swipe(Spawna(livello), false));
     }
 }

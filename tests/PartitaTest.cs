@@ -6,38 +6,6 @@ using static Gioco;
 
 public class PartitaTest
 {
-    // Spawns on timer only when the test runs it out.
-    static ControllerLivello Livello()
-    {
-        ControllerLivello livello = Di<ControllerLivello>("Livello");
-        livello.timerFrecce = 100;
-        return livello;
-    }
-
-    static GameObject[] Frecce(ControllerLivello livello)
-    {
-        return livello.poolSuBianchi.Concat(livello.poolSuNeri).Concat(livello.poolSuBianchi_FAKE).Concat(livello.poolSuNeri_FAKE).ToArray();
-    }
-
-    static GameObject Spawna(ControllerLivello livello)
-    {
-        livello.timerFrecceTimer = 0;
-        Fai("wait 0.017");
-        return Frecce(livello).First(f => f.activeSelf && !f.GetComponent<Freccia>().presa);
-    }
-
-    static string Swipe(GameObject freccia, bool giusto)
-    {
-        return freccia.CompareTag("Su") == giusto ? "swipe up" : "swipe down";
-    }
-
-    static void Perdi(ControllerLivello livello, int punti)
-    {
-        livello.punti = punti;
-        livello.vite = 0;
-        Fai(Swipe(Spawna(livello), false));
-    }
-
     [Fact]
     public void UnaPartitaSegnaPuntiEPerdeVite()
     {

@@ -114,5 +114,6 @@ public class Controller : MonoBehaviour
 	}
 
 	public void ShowInterstitial() {
+		Appodeal.ShowInterstitial ();
 	}
 }
