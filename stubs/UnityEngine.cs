@@ -227,6 +227,13 @@ namespace UnityEngine
         public static int touchCount { get { return touches.Count; } }
 
         public static Touch GetTouch(int index) { return touches[index]; }
+
+        internal static void Clear()
+        {
+            keysDown.Clear();
+            touches.Clear();
+            mouseDown = mouseUp = false;
+        }
     }
 
     public enum RuntimePlatform { LinuxPlayer, Android }
@@ -362,7 +369,7 @@ namespace UnityEngine
         public static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<string> scenes = new List<string>();
         static readonly Dictionary<string, System.Action> builders = new Dictionary<string, System.Action>();
-        static List<Routine> routines = new List<Routine>();
+        static readonly List<Routine> routines = new List<Routine>();
         internal static readonly List<Object> toDestroy = new List<Object>();
         internal static string pendingLevel;
         internal static bool building;
@@ -415,9 +422,7 @@ namespace UnityEngine
                 else
                     Debug.LogError("No scene " + name);
             }
-            Input.keysDown.Clear();
-            Input.touches.Clear();
-            Input.mouseDown = Input.mouseUp = false;
+            Input.Clear();
         }
 
         public static void Reset()
@@ -439,9 +444,7 @@ namespace UnityEngine
             Application.platform = RuntimePlatform.LinuxPlayer;
             Application.systemLanguage = SystemLanguage.English;
             Application.loadedLevelName = null;
-            Input.keysDown.Clear();
-            Input.touches.Clear();
-            Input.mouseDown = Input.mouseUp = false;
+            Input.Clear();
         }
 
         static void Build(string name)
@@ -453,16 +456,10 @@ namespace UnityEngine
             System.Console.WriteLine("Scene " + name);
             Application.loadedLevelName = name;
             foreach (GameObject o in objects.Skip(first).Where(o => o.activeInHierarchy).ToList())
-                Call(o, "OnEnable");
+                o.SendMessage("OnEnable", null, SendMessageOptions.DontRequireReceiver);
         }
 
         static List<MonoBehaviour> Active() { return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList(); }
-
-        static void Call(GameObject o, string methodName)
-        {
-            foreach (MonoBehaviour s in o.components.OfType<MonoBehaviour>().ToList())
-                s.Call(methodName, null);
-        }
 
         internal static void Broadcast(string methodName, object value)
         {
@@ -473,7 +470,7 @@ namespace UnityEngine
         // OnEnable for an object that became active and its active children.
         internal static void Enable(GameObject o)
         {
-            Call(o, "OnEnable");
+            o.SendMessage("OnEnable", null, SendMessageOptions.DontRequireReceiver);
             foreach (GameObject child in objects.Where(c => c.transform.parent == o.transform && c.self).ToList())
                 Enable(child);
         }
