@@ -27,7 +27,7 @@ namespace CompilerGenerated
 /// frame counter.
 /// </summary>
 [System.Serializable]
-public class @Pendolo : UnityEngine.MonoBehaviour
+public class Pendolo : UnityEngine.MonoBehaviour
 {
     public UnityEngine.Vector3 speed;
     public float angolo = 0.2f;
@@ -45,24 +45,21 @@ public class @Pendolo : UnityEngine.MonoBehaviour
                 // Writes the sine directly into the quaternion's raw x component without
                 // renormalizing, so angolo scales the raw component, not an angle in degrees or
                 // radians.
-                float @__tmp0 = (UnityEngine.Mathf.Sin((UnityEngine.Time.time * speed.x)) * angolo);
-                UnityEngine.Quaternion @__tmp1 = this.transform.localRotation;
-                @__tmp1.x = @__tmp0;
-                this.transform.localRotation = @__tmp1;
+                UnityEngine.Quaternion rotazione = this.transform.localRotation;
+                rotazione.x = UnityEngine.Mathf.Sin(UnityEngine.Time.time * speed.x) * angolo;
+                this.transform.localRotation = rotazione;
             }
 
             {
-                float @__tmp0 = (UnityEngine.Mathf.Sin((UnityEngine.Time.time * speed.y)) * angolo);
-                UnityEngine.Quaternion @__tmp1 = this.transform.localRotation;
-                @__tmp1.y = @__tmp0;
-                this.transform.localRotation = @__tmp1;
+                UnityEngine.Quaternion rotazione = this.transform.localRotation;
+                rotazione.y = UnityEngine.Mathf.Sin(UnityEngine.Time.time * speed.y) * angolo;
+                this.transform.localRotation = rotazione;
             }
 
             {
-                float @__tmp0 = (UnityEngine.Mathf.Sin((UnityEngine.Time.time * speed.z)) * angolo);
-                UnityEngine.Quaternion @__tmp1 = this.transform.localRotation;
-                @__tmp1.z = @__tmp0;
-                this.transform.localRotation = @__tmp1;
+                UnityEngine.Quaternion rotazione = this.transform.localRotation;
+                rotazione.z = UnityEngine.Mathf.Sin(UnityEngine.Time.time * speed.z) * angolo;
+                this.transform.localRotation = rotazione;
             }
         }
         else
@@ -75,24 +72,21 @@ public class @Pendolo : UnityEngine.MonoBehaviour
             {
                 // With speed.x = 0 the component stays 0, so a zero axis in speed holds that axis
                 // still in either mode.
-                float @__tmp0 = (UnityEngine.Mathf.Sin((gradi * speed.x)) * angolo);
-                UnityEngine.Quaternion @__tmp1 = this.transform.localRotation;
-                @__tmp1.x = @__tmp0;
-                this.transform.localRotation = @__tmp1;
+                UnityEngine.Quaternion rotazione = this.transform.localRotation;
+                rotazione.x = UnityEngine.Mathf.Sin(gradi * speed.x) * angolo;
+                this.transform.localRotation = rotazione;
             }
 
             {
-                float @__tmp0 = (UnityEngine.Mathf.Sin((gradi * speed.y)) * angolo);
-                UnityEngine.Quaternion @__tmp1 = this.transform.localRotation;
-                @__tmp1.y = @__tmp0;
-                this.transform.localRotation = @__tmp1;
+                UnityEngine.Quaternion rotazione = this.transform.localRotation;
+                rotazione.y = UnityEngine.Mathf.Sin(gradi * speed.y) * angolo;
+                this.transform.localRotation = rotazione;
             }
 
             {
-                float @__tmp0 = (UnityEngine.Mathf.Sin((gradi * speed.z)) * angolo);
-                UnityEngine.Quaternion @__tmp1 = this.transform.localRotation;
-                @__tmp1.z = @__tmp0;
-                this.transform.localRotation = @__tmp1;
+                UnityEngine.Quaternion rotazione = this.transform.localRotation;
+                rotazione.z = UnityEngine.Mathf.Sin(gradi * speed.z) * angolo;
+                this.transform.localRotation = rotazione;
             }
         }
     }

@@ -50,7 +50,7 @@ namespace CompilerGenerated
 }
 
 [System.Serializable]
-public class @Pulsante : UnityEngine.MonoBehaviour
+public class Pulsante : UnityEngine.MonoBehaviour
 {
     public bool comparsa;
     public string scenaPrecedente;
@@ -102,13 +102,11 @@ public class @Pulsante : UnityEngine.MonoBehaviour
     // Update is called once per frame
     public virtual void Update()
     {
-        bool @__tmp0 = true;
-
         if (richiedeNome)
         {
             // Toggles interactable only on change, so the button stays disabled while the name is
             // empty and re-enables once it is set.
-            if (string.IsNullOrEmpty(controller.nome) && ((UnityEngine.UI.Button)this.gameObject.GetComponent(typeof(UnityEngine.UI.Button))).interactable == @__tmp0)
+            if (string.IsNullOrEmpty(controller.nome) && ((UnityEngine.UI.Button)this.gameObject.GetComponent(typeof(UnityEngine.UI.Button))).interactable)
                 ((UnityEngine.UI.Button)this.gameObject.GetComponent(typeof(UnityEngine.UI.Button))).interactable = false;
             if (!string.IsNullOrEmpty(controller.nome) && !((UnityEngine.UI.Button)this.gameObject.GetComponent(typeof(UnityEngine.UI.Button))).interactable)
                 ((UnityEngine.UI.Button)this.gameObject.GetComponent(typeof(UnityEngine.UI.Button))).interactable = true;

@@ -1,5 +1,5 @@
 [System.Serializable]
-public class @Rotazione : UnityEngine.MonoBehaviour
+public class Rotazione : UnityEngine.MonoBehaviour
 {
     public float x;
     public float y;

@@ -31,7 +31,7 @@ public enum MyEvents
 }
 
 [System.Serializable]
-public class @SpriteChanger : UnityEngine.MonoBehaviour
+public class SpriteChanger : UnityEngine.MonoBehaviour
 {
     public string oggetto;
     public ControllerLivello controllerLivello;
