@@ -73,7 +73,7 @@ public class Pulsante : UnityEngine.MonoBehaviour
         if (pulsanteSubmit || prendiScore || autoSubmit || slider || richiedeNome || nomePredefinito)
             if (UnityEngine.GameObject.FindGameObjectWithTag("Controller"))
             {
-                controller = ((Controller)UnityEngine.GameObject.FindGameObjectWithTag("Controller").GetComponent(typeof(Controller))) as Controller;
+                controller = (Controller)UnityEngine.GameObject.FindGameObjectWithTag("Controller").GetComponent(typeof(Controller));
                 if (nomePredefinito)
                 {
                     ((UnityEngine.UI.InputField)this.gameObject.GetComponent(typeof(UnityEngine.UI.InputField))).text = controller.nome;
@@ -84,7 +84,7 @@ public class Pulsante : UnityEngine.MonoBehaviour
                 }
                 if (prendiScore)
                 {
-                    ((UnityEngine.UI.Text)this.gameObject.GetComponent(typeof(UnityEngine.UI.Text))).text = Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, (object)controller.bestScores[scoreDaPrendere]);
+                    ((UnityEngine.UI.Text)this.gameObject.GetComponent(typeof(UnityEngine.UI.Text))).text = "" + controller.bestScores[scoreDaPrendere];
                 }
                 // The submit button hides itself when scores go out automatically or the last
                 // score is 0.
@@ -133,7 +133,7 @@ public class Pulsante : UnityEngine.MonoBehaviour
         // Start from zero scale so the ease-out-back tween overshoots to 1 after the delay.
         this.transform.localScale = new UnityEngine.Vector3(0, 0, 0);
         // Estimated time keeps the tween running while timeScale is 0, e.g. in a paused menu.
-        LeanTween.scale(((UnityEngine.RectTransform)this.gameObject.GetComponent(typeof(UnityEngine.RectTransform))), new UnityEngine.Vector3(1, 1, 1), 0.5f).setEase(LeanTweenType.easeOutBack).setDelay(((0 + delay))).setUseEstimatedTime(true);
+        LeanTween.scale(((UnityEngine.RectTransform)this.gameObject.GetComponent(typeof(UnityEngine.RectTransform))), new UnityEngine.Vector3(1, 1, 1), 0.5f).setEase(LeanTweenType.easeOutBack).setDelay(delay).setUseEstimatedTime(true);
     }
 
     public virtual void Scomparsa()
@@ -179,7 +179,7 @@ public class Pulsante : UnityEngine.MonoBehaviour
 
     public virtual void TestaSuono()
     {
-        (((UnityEngine.AudioSource)this.GetComponent<UnityEngine.AudioSource>())).Play();
+        this.GetComponent<UnityEngine.AudioSource>().Play();
     }
 
     public virtual void Main()

@@ -1,5 +1,4 @@
-// Stand-in for the UnityScript (Boo) runtime: the conversion and the concatenation that compiled
-// scripts call.
+// Stand-in for the UnityScript (Boo) runtime: the conversion that compiled scripts call.
 namespace Boo.Lang.Runtime
 {
     public static class RuntimeServices
@@ -10,11 +9,6 @@ namespace Boo.Lang.Runtime
             if (value == null || type.IsInstanceOfType(value))
                 return value;
             return System.Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
-        }
-
-        public static string op_Addition(string lhs, object rhs)
-        {
-            return lhs + rhs;
         }
     }
 }
