@@ -17,7 +17,7 @@ public class Freccia : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void Start()
     {
-        (((UnityEngine.SpriteRenderer)(UnityEngine.Component)this.gameObject.GetComponent(typeof(UnityEngine.SpriteRenderer)))).sprite = sprite[controllerLivello.tipoFrecce];
+        ((UnityEngine.SpriteRenderer)this.gameObject.GetComponent(typeof(UnityEngine.SpriteRenderer))).sprite = sprite[controllerLivello.tipoFrecce];
     }
 
     /// <summary>
@@ -41,26 +41,24 @@ public class Freccia : UnityEngine.MonoBehaviour
     {
         if (!this.presa)
         {
-            float nuovaX = ((UnityEngine.Vector3)this.transform.position).x + (velocita * UnityEngine.Time.deltaTime);
-            UnityEngine.Vector3 posizione = ((UnityEngine.Vector3)this.transform.position);
-            posizione.x = nuovaX;
+            UnityEngine.Vector3 posizione = this.transform.position;
+            posizione.x += velocita * UnityEngine.Time.deltaTime;
             this.transform.position = posizione;
         }
         else
         {
-            float nuovaY = ((UnityEngine.Vector3)this.transform.position).y + ((UnityEngine.Time.deltaTime * direzionePresa) * 13);
-            UnityEngine.Vector3 posizione = ((UnityEngine.Vector3)this.transform.position);
-            posizione.y = nuovaY;
+            UnityEngine.Vector3 posizione = this.transform.position;
+            posizione.y += UnityEngine.Time.deltaTime * direzionePresa * 13;
             this.transform.position = posizione;
         }
         // Passing x = 10 unanswered costs a life. An arrow sent off vertically is deactivated at
         // |y| > 6 with no penalty.
-        if (((UnityEngine.Vector3)this.transform.position).x > 10)
+        if (this.transform.position.x > 10)
         {
             this.gameObject.SetActive(false);
             controllerLivello.Sbagliato();
         }
-        if (UnityEngine.Mathf.Abs(((UnityEngine.Vector3)this.transform.position).y) > 6)
+        if (UnityEngine.Mathf.Abs(this.transform.position.y) > 6)
         {
             this.gameObject.SetActive(false);
         }

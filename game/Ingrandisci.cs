@@ -36,17 +36,14 @@ public class Ingrandisci : UnityEngine.MonoBehaviour
             gradi += velocita;
         }
         // At gradi = 90 the scale is iniz.x + x; at 0 or 180 it is iniz.x.
-        float nuovaX = ((UnityEngine.Vector3)iniz).x + (UnityEngine.Mathf.Abs(UnityEngine.Mathf.Sin(gradi * UnityEngine.Mathf.Deg2Rad)) * x);
-        UnityEngine.Vector3 scalaX = ((UnityEngine.Vector3)this.transform.localScale);
-        scalaX.x = nuovaX;
+        UnityEngine.Vector3 scalaX = this.transform.localScale;
+        scalaX.x = iniz.x + UnityEngine.Mathf.Abs(UnityEngine.Mathf.Sin(gradi * UnityEngine.Mathf.Deg2Rad)) * x;
         this.transform.localScale = scalaX;
-        float nuovaY = ((UnityEngine.Vector3)iniz).y + (UnityEngine.Mathf.Abs(UnityEngine.Mathf.Sin(gradi * UnityEngine.Mathf.Deg2Rad)) * y);
-        UnityEngine.Vector3 scalaY = ((UnityEngine.Vector3)this.transform.localScale);
-        scalaY.y = nuovaY;
+        UnityEngine.Vector3 scalaY = this.transform.localScale;
+        scalaY.y = iniz.y + UnityEngine.Mathf.Abs(UnityEngine.Mathf.Sin(gradi * UnityEngine.Mathf.Deg2Rad)) * y;
         this.transform.localScale = scalaY;
-        float nuovaZ = ((UnityEngine.Vector3)iniz).z + (UnityEngine.Mathf.Abs(UnityEngine.Mathf.Sin(gradi * UnityEngine.Mathf.Deg2Rad)) * z);
-        UnityEngine.Vector3 scalaZ = ((UnityEngine.Vector3)this.transform.localScale);
-        scalaZ.z = nuovaZ;
+        UnityEngine.Vector3 scalaZ = this.transform.localScale;
+        scalaZ.z = iniz.z + UnityEngine.Mathf.Abs(UnityEngine.Mathf.Sin(gradi * UnityEngine.Mathf.Deg2Rad)) * z;
         this.transform.localScale = scalaZ;
     }
 }
