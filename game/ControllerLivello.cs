@@ -45,9 +45,9 @@ public class ControllerLivello : UnityEngine.MonoBehaviour
         UnityEngine.Application.targetFrameRate = 60;
         // Without a Controller object the skins keep their inspector values and nothing is ranked
         // or saved at game over.
-        if (((bool)((UnityEngine.Object)UnityEngine.GameObject.FindGameObjectWithTag("Controller"))))
+        if (UnityEngine.GameObject.FindGameObjectWithTag("Controller"))
         {
-            this.controller = (((Controller)(((UnityEngine.GameObject)UnityEngine.GameObject.FindGameObjectWithTag("Controller")).GetComponent(typeof(Controller)))));
+            this.controller = (Controller)UnityEngine.GameObject.FindGameObjectWithTag("Controller").GetComponent(typeof(Controller));
             this.tipoCuori = this.controller.tipoCuori;
             this.tipoFrecce = this.controller.tipoFrecce;
             // Counts every game started; Perso needs this to reach 10 before any interstitial is
@@ -168,7 +168,7 @@ public class ControllerLivello : UnityEngine.MonoBehaviour
         {
             this.Sbagliato();
         }
-        freccia.SendMessage("Cadi", (-1));
+        freccia.SendMessage("Cadi", -1);
     }
 
     public virtual void Sbagliato()
@@ -179,7 +179,7 @@ public class ControllerLivello : UnityEngine.MonoBehaviour
         {
             this.buzzer.Play();
             LeanTween.move(((UnityEngine.RectTransform)this.cuori[this.vite].GetComponent(typeof(UnityEngine.RectTransform)))
-                , ((UnityEngine.Vector3)new UnityEngine.Vector2(((UnityEngine.RectTransform)this.cuori[this.vite].GetComponent(typeof(UnityEngine.RectTransform))).anchoredPosition.x, (-200)))
+                , new UnityEngine.Vector2(((UnityEngine.RectTransform)this.cuori[this.vite].GetComponent(typeof(UnityEngine.RectTransform))).anchoredPosition.x, -200)
                 , 0.5f).setUseEstimatedTime(true);
             this.vite -= 1;
         }
@@ -194,8 +194,8 @@ public class ControllerLivello : UnityEngine.MonoBehaviour
     public virtual void Giusto()
     {
         this.punti += 1;
-        (((UnityEngine.AudioSource)(UnityEngine.Component)this.GetComponent<UnityEngine.AudioSource>())).clip = this.suoni[0];
-        (((UnityEngine.AudioSource)(UnityEngine.Component)this.GetComponent<UnityEngine.AudioSource>())).Play();
+        this.GetComponent<UnityEngine.AudioSource>().clip = this.suoni[0];
+        this.GetComponent<UnityEngine.AudioSource>().Play();
     }
 
     public virtual void Spawna()
@@ -256,7 +256,7 @@ public class ControllerLivello : UnityEngine.MonoBehaviour
             {
                 // The position is set before the arrow is activated, so it never appears for a
                 // frame where it was last deactivated.
-                this.poolSuBianchi[this.i].transform.position = new UnityEngine.Vector3((-10), 0, 0);
+                this.poolSuBianchi[this.i].transform.position = new UnityEngine.Vector3(-10, 0, 0);
                 this.poolSuBianchi[this.i].SetActive(true);
                 break;
             }
@@ -270,7 +270,7 @@ public class ControllerLivello : UnityEngine.MonoBehaviour
         {
             if (!this.poolSuBianchi_FAKE[this.i].activeSelf)
             {
-                this.poolSuBianchi_FAKE[this.i].transform.position = new UnityEngine.Vector3((-10), 0, 0);
+                this.poolSuBianchi_FAKE[this.i].transform.position = new UnityEngine.Vector3(-10, 0, 0);
                 this.poolSuBianchi_FAKE[this.i].SetActive(true);
                 break;
             }
@@ -284,7 +284,7 @@ public class ControllerLivello : UnityEngine.MonoBehaviour
         {
             if (!this.poolSuNeri[this.i].activeSelf)
             {
-                this.poolSuNeri[this.i].transform.position = new UnityEngine.Vector3((-10), 0, 0);
+                this.poolSuNeri[this.i].transform.position = new UnityEngine.Vector3(-10, 0, 0);
                 this.poolSuNeri[this.i].SetActive(true);
                 break;
             }
@@ -298,7 +298,7 @@ public class ControllerLivello : UnityEngine.MonoBehaviour
         {
             if (!this.poolSuNeri_FAKE[this.i].activeSelf)
             {
-                this.poolSuNeri_FAKE[this.i].transform.position = new UnityEngine.Vector3((-10), 0, 0);
+                this.poolSuNeri_FAKE[this.i].transform.position = new UnityEngine.Vector3(-10, 0, 0);
                 this.poolSuNeri_FAKE[this.i].SetActive(true);
                 break;
             }
@@ -311,7 +311,7 @@ public class ControllerLivello : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual System.Collections.IEnumerator Perso()
     {
-        if (((bool)((UnityEngine.Object)this.controller)))
+        if (this.controller)
         {
             this.controller.contaPartite += 1;
             this.controller.lastScoreUltimo = this.punti;
@@ -358,7 +358,7 @@ public class ControllerLivello : UnityEngine.MonoBehaviour
         }
         this.perso = true;
         this.noInput = true;
-        LeanTween.alpha(((UnityEngine.RectTransform)((UnityEngine.Component)this.overlayPerso).GetComponent(typeof(UnityEngine.RectTransform)))
+        LeanTween.alpha(((UnityEngine.RectTransform)this.overlayPerso.GetComponent(typeof(UnityEngine.RectTransform)))
             , 1f
             , 0.5f).setUseEstimatedTime(true);
         // WaitForSeconds follows the time scale, unlike the tween above.
@@ -367,7 +367,7 @@ public class ControllerLivello : UnityEngine.MonoBehaviour
         yield return new UnityEngine.WaitForSeconds(0.75f);
         // An interstitial needs at least 10 games started and contaPartite at sogliaPartite.
         // Resetting contaPartite then spaces out the next one.
-        if (((bool)((UnityEngine.Object)this.controller)) && (this.controller.partite >= 10) && (this.controller.contaPartite >= this.controller.sogliaPartite))
+        if (this.controller && (this.controller.partite >= 10) && (this.controller.contaPartite >= this.controller.sogliaPartite))
         {
             yield return new UnityEngine.WaitForSeconds(0.75f);
             this.controller.ShowInterstitial();
@@ -378,9 +378,9 @@ public class ControllerLivello : UnityEngine.MonoBehaviour
     public virtual void CambiaSfondo(UnityEngine.Color colore)
     {
         // A new colour is dropped while any tween is running on the background.
-        if (!LeanTween.isTweening(((UnityEngine.GameObject)((UnityEngine.Component)this.sfondo).gameObject)))
+        if (!LeanTween.isTweening(this.sfondo.gameObject))
         {
-            LeanTween.color(((UnityEngine.RectTransform)((UnityEngine.Component)this.sfondo).GetComponent(typeof(UnityEngine.RectTransform)))
+            LeanTween.color(((UnityEngine.RectTransform)this.sfondo.GetComponent(typeof(UnityEngine.RectTransform)))
                 , colore
                 , 1).setUseEstimatedTime(true);
         }

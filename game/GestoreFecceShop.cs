@@ -13,11 +13,11 @@ public class GestoreFecceShop : UnityEngine.MonoBehaviour
 
     public virtual void Start()
     {
-        if (((bool)((UnityEngine.Object)UnityEngine.GameObject.FindGameObjectWithTag("Controller"))))
+        if (UnityEngine.GameObject.FindGameObjectWithTag("Controller"))
         {
-            this.controller = (((Controller)(((UnityEngine.GameObject)UnityEngine.GameObject.FindGameObjectWithTag("Controller")).GetComponent(typeof(Controller)))));
+            this.controller = (Controller)UnityEngine.GameObject.FindGameObjectWithTag("Controller").GetComponent(typeof(Controller));
             // tipoFrecce must be a valid index into bottoni.
-            selettore.anchoredPosition = ((UnityEngine.RectTransform)(((UnityEngine.Component)bottoni[controller.tipoFrecce]).GetComponent(typeof(UnityEngine.RectTransform)))).anchoredPosition;
+            selettore.anchoredPosition = ((UnityEngine.RectTransform)bottoni[controller.tipoFrecce].GetComponent(typeof(UnityEngine.RectTransform))).anchoredPosition;
         }
     }
 
@@ -34,7 +34,7 @@ public class GestoreFecceShop : UnityEngine.MonoBehaviour
     public virtual void CambiaBottoneNum(int num)
     {
         // Without a Controller the selection is not stored.
-        if (((bool)((UnityEngine.Object)controller)))
+        if (controller)
         {
             this.controller.tipoFrecce = num;
         }

@@ -35,8 +35,8 @@ public class GestoreLeaderBoard2 : UnityEngine.MonoBehaviour
         {
             menuLeaderBoard.SetActive(true);
         }
-        (((UnityEngine.UI.Selectable)bottoni[0])).interactable = true;
-        (((UnityEngine.UI.Selectable)bottoni[1])).interactable = true;
-        (((UnityEngine.UI.Selectable)bottoni[2])).interactable = true;
+        bottoni[0].interactable = true;
+        bottoni[1].interactable = true;
+        bottoni[2].interactable = true;
     }
 }

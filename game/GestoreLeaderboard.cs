@@ -14,7 +14,7 @@ public class GestoreLeaderboard : UnityEngine.MonoBehaviour
         // each pass.
         for (; i < UnityEngine.GameObject.FindGameObjectsWithTag("Badge").Length; i++)
         {
-            UnityEngine.Object.Destroy(((UnityEngine.Object)UnityEngine.GameObject.FindGameObjectsWithTag("Badge")[i]));
+            UnityEngine.Object.Destroy(UnityEngine.GameObject.FindGameObjectsWithTag("Badge")[i]);
         }
         mostraScore.SendMessage("CambiaModalita", mode);
         // Any other mode leaves the buttons unchanged, but badges are still cleared and the mode
@@ -22,25 +22,25 @@ public class GestoreLeaderboard : UnityEngine.MonoBehaviour
         switch (mode)
         {
             case "All":
-                (((UnityEngine.UI.Selectable)pulsanti[0])).interactable = false;
-                (((UnityEngine.UI.Selectable)pulsanti[1])).interactable = true;
-                (((UnityEngine.UI.Selectable)pulsanti[2])).interactable = true;
+                pulsanti[0].interactable = false;
+                pulsanti[1].interactable = true;
+                pulsanti[2].interactable = true;
                 break;
             case "Month":
-                (((UnityEngine.UI.Selectable)pulsanti[0])).interactable = true;
-                (((UnityEngine.UI.Selectable)pulsanti[1])).interactable = false;
-                (((UnityEngine.UI.Selectable)pulsanti[2])).interactable = true;
+                pulsanti[0].interactable = true;
+                pulsanti[1].interactable = false;
+                pulsanti[2].interactable = true;
                 break;
             case "Week":
-                (((UnityEngine.UI.Selectable)pulsanti[0])).interactable = true;
-                (((UnityEngine.UI.Selectable)pulsanti[1])).interactable = true;
-                (((UnityEngine.UI.Selectable)pulsanti[2])).interactable = false;
+                pulsanti[0].interactable = true;
+                pulsanti[1].interactable = true;
+                pulsanti[2].interactable = false;
                 break;
             // "Test" disables the same third button as "Week".
             case "Test":
-                (((UnityEngine.UI.Selectable)pulsanti[0])).interactable = true;
-                (((UnityEngine.UI.Selectable)pulsanti[1])).interactable = true;
-                (((UnityEngine.UI.Selectable)pulsanti[2])).interactable = false;
+                pulsanti[0].interactable = true;
+                pulsanti[1].interactable = true;
+                pulsanti[2].interactable = false;
                 break;
         }
     }

@@ -13,11 +13,11 @@ public class GestoreViteShop : UnityEngine.MonoBehaviour
 
     public virtual void Start()
     {
-        if (((bool)((UnityEngine.Object)UnityEngine.GameObject.FindGameObjectWithTag("Controller"))))
+        if (UnityEngine.GameObject.FindGameObjectWithTag("Controller"))
         {
-            this.controller = (((Controller)(((UnityEngine.GameObject)UnityEngine.GameObject.FindGameObjectWithTag("Controller")).GetComponent(typeof(Controller)))));
+            this.controller = (Controller)UnityEngine.GameObject.FindGameObjectWithTag("Controller").GetComponent(typeof(Controller));
             // tipoCuori must be a valid index into bottoni.
-            selettore.anchoredPosition = ((UnityEngine.RectTransform)(((UnityEngine.Component)bottoni[controller.tipoCuori]).GetComponent(typeof(UnityEngine.RectTransform)))).anchoredPosition;
+            selettore.anchoredPosition = ((UnityEngine.RectTransform)bottoni[controller.tipoCuori].GetComponent(typeof(UnityEngine.RectTransform))).anchoredPosition;
             scritta.text = ("" + this.controller.puntiTotali);
         }
     }
@@ -34,7 +34,7 @@ public class GestoreViteShop : UnityEngine.MonoBehaviour
     public virtual void CambiaBottoneNum(int num)
     {
         // Without a Controller the selection is not stored.
-        if (((bool)((UnityEngine.Object)controller)))
+        if (controller)
         {
             this.controller.tipoCuori = num;
         }

@@ -16,17 +16,17 @@ public class LocalizedText : UnityEngine.MonoBehaviour
         System.String lingua = System.Convert.ToString(UnityEngine.Application.systemLanguage);
         if (lingua == "Italian")
         {
-            (((UnityEngine.UI.Text)(UnityEngine.Component)this.gameObject.GetComponent(typeof(UnityEngine.UI.Text)))).text = italiano;
+            ((UnityEngine.UI.Text)this.gameObject.GetComponent(typeof(UnityEngine.UI.Text))).text = italiano;
             // A resize of 0 keeps the font size set on the Text; resizing applies to the Italian
             // text only.
             if (resize != 0)
             {
-                (((UnityEngine.UI.Text)(UnityEngine.Component)this.gameObject.GetComponent(typeof(UnityEngine.UI.Text)))).fontSize = resize;
+                ((UnityEngine.UI.Text)this.gameObject.GetComponent(typeof(UnityEngine.UI.Text))).fontSize = resize;
             }
         }
         else
         {
-            (((UnityEngine.UI.Text)(UnityEngine.Component)this.gameObject.GetComponent(typeof(UnityEngine.UI.Text)))).text = inglese;
+            ((UnityEngine.UI.Text)this.gameObject.GetComponent(typeof(UnityEngine.UI.Text))).text = inglese;
         }
     }
 }

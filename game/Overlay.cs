@@ -11,9 +11,9 @@ public class Overlay : UnityEngine.MonoBehaviour
     public virtual void Start()
     {
         scritta.text = ("" + this.puntiRichiesti);
-        if (((bool)((UnityEngine.Object)UnityEngine.GameObject.FindGameObjectWithTag("Controller"))))
+        if (UnityEngine.GameObject.FindGameObjectWithTag("Controller"))
         {
-            this.controller = (((Controller)(((UnityEngine.GameObject)UnityEngine.GameObject.FindGameObjectWithTag("Controller")).GetComponent(typeof(Controller)))));
+            this.controller = (Controller)UnityEngine.GameObject.FindGameObjectWithTag("Controller").GetComponent(typeof(Controller));
             // The lock hides only when the total is strictly greater than the points required. An
             // equal total keeps it shown, and without a Controller it stays shown.
             if (this.controller.puntiTotali > this.puntiRichiesti)

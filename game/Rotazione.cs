@@ -13,7 +13,7 @@ public class Rotazione : UnityEngine.MonoBehaviour
         // Degrees per second, with zIniziale added to z only in this mode; the else branch turns
         // by raw degrees each frame.
         if (!timeIndipendent)
-            this.transform.Rotate(x * UnityEngine.Time.deltaTime, y * UnityEngine.Time.deltaTime, (((zIniziale + z))) * UnityEngine.Time.deltaTime);
+            this.transform.Rotate(x * UnityEngine.Time.deltaTime, y * UnityEngine.Time.deltaTime, (zIniziale + z) * UnityEngine.Time.deltaTime);
         else
             this.transform.Rotate(x, y, z);
     }

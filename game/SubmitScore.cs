@@ -6,9 +6,9 @@ public class SubmitScore : UnityEngine.MonoBehaviour
 {
     public virtual void Submit()
     {
-        if (((bool)((UnityEngine.Object)UnityEngine.GameObject.FindGameObjectWithTag("Controller"))))
+        if (UnityEngine.GameObject.FindGameObjectWithTag("Controller"))
         {
-            Controller controller = (((Controller)(((UnityEngine.GameObject)UnityEngine.GameObject.FindGameObjectWithTag("Controller")).GetComponent(typeof(Controller)))));
+            Controller controller = (Controller)UnityEngine.GameObject.FindGameObjectWithTag("Controller").GetComponent(typeof(Controller));
             LeaderboardServer.Submit(controller.nome, controller.lastScoreUltimo);
         }
     }
