@@ -54,7 +54,7 @@ public class ControllerLivello : UnityEngine.MonoBehaviour
             // shown.
             this.controller.partite += 1;
         }
-        if ((UnityEngine.Application.platform == UnityEngine.RuntimePlatform.Android))
+        if (UnityEngine.Application.platform == UnityEngine.RuntimePlatform.Android)
         {
             this.android = true;
         }
